@@ -165,11 +165,12 @@ namespace UnityStandardAssets.Vehicles.Aeroplane
 		public void OnBombClick(){
 			// The bomb and camera are found through the player's children first, because Find
 			// cannot see them until they are active. Clearing the parent leaves them behind as the
-			// aircraft flies on.
+			// aircraft flies on. There is one bomb, so the button goes once it is dropped.
 			GameObject.FindGameObjectWithTag ("Player").transform.FindChild ("Bomb").gameObject.SetActive (true);
 			GameObject.Find ("Bomb").transform.parent = null;
 			GameObject.FindGameObjectWithTag ("Player").transform.FindChild ("BombViewCam").gameObject.SetActive (true);
 			GameObject.Find ("BombViewCam").transform.parent = null;
+			BombButton.SetActive (false);
 		}
 		//to display instructions
 		public void InstructionMessage(int i){

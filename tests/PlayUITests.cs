@@ -138,6 +138,7 @@ public class PlayUITests {
 		Assert.Null (GameObject.Find ("Bomb").transform.parent);
 		Assert.Null (ui.AirPlane3.transform.FindChild ("BombViewCam"));
 		Assert.Null (GameObject.Find ("BombViewCam").transform.parent);
+		Assert.False (ui.BombButton.activeSelf);
 	}
 
 	[Fact]
