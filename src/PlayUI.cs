@@ -179,31 +179,26 @@ namespace UnityStandardAssets.Vehicles.Aeroplane
 				// Messages 1 to 3 do not set a font size, so they keep the size from the last
 				// message that did.
 				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().text = "Move the throttle full up";
-				(SpeedSlider.transform.FindChild ("HandUpAnimated")).gameObject.SetActive (true);
+				SpeedSlider.transform.FindChild ("HandUpAnimated").gameObject.SetActive (true);
 			} else if (i == 2) {
 				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().text = "Now move the Steer down to fly";
 			} else if (i == 3) {
 				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().text = "Move the throttle full down";
-				(SpeedSlider.transform.FindChild ("HandDownAnimated")).gameObject.SetActive (true);
+				SpeedSlider.transform.FindChild ("HandDownAnimated").gameObject.SetActive (true);
 			} else if (i == 4) {
-				int fontSize = 25;
-				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().fontSize = fontSize;
+				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().fontSize = 25;
 				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().text = "Enemy base found, Move fast and destroy it";
 			}else if (i == 5) {
-				int fontSize = 20;
-				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().fontSize = fontSize;
+				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().fontSize = 20;
 				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().text = "Multiple Enemy bases found, Destroy them immediately";
 			}else if (i==6){
-				int fontsize = 20;
-				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().fontSize = fontsize;
+				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().fontSize = 20;
 				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().text = "Drop the Bomb when u are exactly above the enemy base";
 			}else if (i == 7){
-				int fontSize = 18;
-				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().fontSize = fontSize;
+				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().fontSize = 18;
 				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().text = "Enemy's Submarine is in your waters, Destroy immediately";
 			}else if (i == 8) {
-				int fontSize = 22;
-				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().fontSize = fontSize;
+				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().fontSize = 22;
 				InstructionImage.transform.FindChild ("Text").gameObject.GetComponent<Text> ().text = "Enemy's Ships is in your waters, Destroy them";
 			}
 			// Each message starts its own 5-second hide.
