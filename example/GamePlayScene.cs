@@ -41,7 +41,7 @@ public static class GamePlayScene {
 		ui.LevelFail = Make ("LevelFail", false);
 		ui.LevelCompletePanel = Make ("LevelCompletePanel", false);
 		ui.LevelStartPosition = Enumerable.Range (1, 3).Select (n => Make ("LevelStartPosition" + n)).ToArray ();
-		for (int n = 0; n < 3; n++) {
+		for (int n = 0; n < ui.LevelStartPosition.Length; n++) {
 			ui.LevelStartPosition [n].transform.position = new Vector3 (100 * n, 200 + 50 * n, -500 * n);
 		}
 		ui.SpeedSlider = Make ("SpeedSlider").AddComponent<Slider> ();

@@ -69,7 +69,7 @@ public class PlayUITests {
 	public void EachSavedLevelHasItsOwnBranch (int level, int levelObject, string aircraft, int time, string next) {
 		PlayUI ui = GamePlayScene.Start (level);
 		GamePlayScene.Step ("1");
-		Assert.Equal (new [] { levelObject }, Enumerable.Range (0, 15).Where (n => ui.Level [n].activeSelf));
+		Assert.Equal (new [] { levelObject }, Enumerable.Range (0, ui.Level.Length).Where (n => ui.Level [n].activeSelf));
 		Assert.Equal (aircraft, GameObject.FindGameObjectWithTag ("Player").name);
 		Assert.Equal ((time - 1).ToString (), ui.TimeText.text);
 		string written = Output (() => GamePlayScene.Step ("LevelComplete"));
